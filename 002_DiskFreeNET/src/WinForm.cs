@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Collections;
 
-using ZentezoTelvatix.Util;
+using JacekMatulewski.Util;
 
 namespace DiskFree_.NET
 {
@@ -86,9 +86,10 @@ namespace DiskFree_.NET
 				// For example, 30 MB used of 120 MB gives (int)(3000/120) = 25.
 				int wykorzystaniePrzestrzeniProcent  =  (int)(100*panel.DiskOccupiedSpace/panel.DiskSize);
 				label2.Text		= panel.DiskFreeSpace/1024/1024 + " MB / " + panel.DiskOccupiedSpace/1024/1024 + " MB / " + panel.DiskSize/1024/1024 + " MB (" + wykorzystaniePrzestrzeniProcent + "%)";
+				// Parented first, so that the AutoSize label already has its width under Mono.
+				label2.Parent	= this;
 				// Places the label so its right edge lines up with the bar's right edge.
 				label2.Location	= new Point(panel.Location.X+panel.Size.Width-label2.Size.Width, 10+50*i);
-				label2.Parent	= this;
 			}
 
 			// teraz rozci¹gniêcie wysokoœci g³ównego okna (this.Height) w zale¿noœci od zawartoœci:
