@@ -98,6 +98,20 @@ namespace Testy
 		}
 
 		[Fact]
+		public void Reversi_PoKoncuGryTylkoNowaGra()
+		{
+			Przegladarka p = Zaloguj("Gracz" + Guid.NewGuid().ToString("N"));
+			p.Odeslij("button3", "Graj");
+			// Dwóch graczy: button1 wykonuje ruch za gracza, który ma kolej, aż do końca gry.
+			for (int ruch = 0; ruch < 64 && p.Strona.Contains("id=\"button1\""); ruch++)
+				p.Odeslij("button1", "Ruch komputera");
+			Assert.Contains("Wygrał gracz brązowy!", p.Element("labelMessage"));
+			Assert.DoesNotContain("id=\"button1\"", p.Strona);
+			p.Odeslij("button2", "Nowa gra");
+			Assert.Contains("id=\"button1\"", p.Strona);
+		}
+
+		[Fact]
 		public void Reversi_ZajetyIdentyfikatorOdrzucony()
 		{
 			string identyfikator = "Gracz" + Guid.NewGuid().ToString("N");
@@ -148,6 +162,7 @@ namespace Testy
 			Przegladarka zle = ZalogujDoSklepu("zolw", "zle");
 			Assert.EndsWith("/Logowanie.aspx", zle.Adres);
 			Assert.Contains("<span id=\"label1\" style=\"color:Red;\">Nieprawidłowy login i/lub hasło!", zle.Strona);
+			Assert.EndsWith("/Logowanie.aspx", ZalogujDoSklepu("zolw", "TAJNE").Adres);
 
 			Przegladarka p = ZalogujDoSklepu("zolw", "tajne");
 			Assert.EndsWith("/Nabywcy.aspx", p.Adres);

@@ -40,6 +40,7 @@ public partial class WinForm : System.Windows.Forms.Form
 				bmp.SetPixel(i, j, Color.FromArgb(0, red, blue));
 			}
 		g.DrawImage(bmp, 0, 0);
+		bmp.Dispose();
 	}
 }
 }

@@ -60,7 +60,9 @@ namespace ReversiAspNet
 			// Frees the nickname when the session times out; Remove does nothing if this session
 			// never signed in or already signed out.
 			ArrayList lista = (ArrayList) Application["listaOsobZalogowanych"];
+			Application.Lock();
 			lista.Remove( (string) Session["identyfikator"] );
+			Application.UnLock();
 		}
 
 		protected void Application_End(Object sender, EventArgs e)

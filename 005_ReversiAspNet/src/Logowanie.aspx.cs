@@ -33,10 +33,12 @@ namespace ReversiAspNet
 			listaOsobZalogowanych = (ArrayList) Application["listaOsobZalogowanych"];
 
 			listBox1.Items.Clear();
+			Application.Lock();
 			foreach ( Object identyfikator in listaOsobZalogowanych )
 			{
 				listBox1.Items.Add( identyfikator.ToString() );
 			}
+			Application.UnLock();
 		}
 
 		protected override void OnInit(EventArgs e)
@@ -74,6 +76,8 @@ namespace ReversiAspNet
 				}
 			else
 				{
+					// Frees the nickname this session signed in with before, if any.
+					listaOsobZalogowanych.Remove( (string) Session["identyfikator"] );
 					Session["identyfikator"] = textBox1.Text;
 					listaOsobZalogowanych.Add( textBox1.Text );
 

@@ -186,15 +186,17 @@ namespace ReversiAspNet
 			if (kod > 0)
 			{
 				string kto;
-				// A draw falls through to brown as the winner.
 				if (wyniki[1] > wyniki[2]) 
 					kto = "zielony!";
 				else
 					kto = "brązowy!"; 
 
-				labelMessage.Text = "Wygrał gracz " + kto;
+				// Keeps the both-players-blocked notice above the result.
+				labelMessage.Text = (kod == 2 ? labelMessage.Text + "<br>" : "") +
+					(wyniki[1] == wyniki[2] ? "Remis!" : "Wygrał gracz " + kto);
 
 				table1.Visible = false;
+				button1.Visible = false;
 				button2.Visible = true;
 			}
 			else
@@ -247,12 +249,15 @@ namespace ReversiAspNet
 			uzgodnijWygladPlanszy();
 			button2.Visible = false;			
 			table1.Visible = true;
+			button1.Visible = true;
 		}
 		
 		private void button3_Click(object sender, System.EventArgs e)
 		{
 			ArrayList lista = (ArrayList) Application["listaOsobZalogowanych"];
+			Application.Lock();
 			lista.Remove( (string) Session["identyfikator"] );
+			Application.UnLock();
 			Session.Remove("identyfikator");
 
 			// Reloading without a nickname sends the user to the login page via Page_Load.

@@ -47,8 +47,14 @@ namespace SklepSQLAspNet
 
             // Execute command   
             cnn.Open();
-            cmd.Fill(dataSet1, table);
-            cnn.Close();
+            try
+            {
+                cmd.Fill(dataSet1, table);
+            }
+            finally
+            {
+                cnn.Close();
+            }
 
             return dataSet1;
         }    	

@@ -58,7 +58,9 @@ namespace SklepSQLAspNet
 
             // W kontrolce DataGrid wyświetlane będą dane z widoku
             // dataViewNabywcy, dostono&y do ustalonego kryterium              
-            if (dataViewNabywcy.Count == 0)
+            // (filtr nie rozróżnia wielkości liter, więc hasło porównywane jest jeszcze dokładnie)
+            if (dataViewNabywcy.Count == 0 ||
+                Convert.ToString(dataViewNabywcy[0]["Haslo"]) != textBox2.Text)
             // Nie znaleziono wiersza o podanym zestawie login-hasło
             {
                 label1.Text = "Nieprawidłowy login i/lub hasło! Spróbuj ponownie.";

@@ -140,8 +140,14 @@ namespace SklepSQLAspNet
                 String cs = "Data Source=.; Initial Catalog=Sklep; Uid=sklep; Pwd=YOUR_PASSWORD";
                 cmd.Connection = new SqlConnection(cs);
                 cmd.Connection.Open();
-                cmd.ExecuteNonQuery();
-                cmd.Connection.Close();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    cmd.Connection.Close();
+                }
                 
                 // Oznacza, że wszystkie pola zostały wypełnione poprawnie:
                 // - uruchom proces dodawania nowego wiersza do zestawu danych

@@ -100,10 +100,10 @@ namespace WMMonitor
 				case WM_NCMOUSEMOVE:
 					long pos, x, y;
 					// WM_NCMOUSEMOVE carries screen coordinates, x in the low word and y in the
-					// high word, both read unsigned; for lParam 0x00C80064 this gives 100,200.
+					// high word, both signed; for lParam 0x00C80064 this gives 100,200.
 					pos = (long)m.LParam;
-					x = pos & 0xFFFF;
-					y = (pos & 0xFFFF0000)>>16;
+					x = (short)(pos & 0xFFFF);
+					y = (short)((pos & 0xFFFF0000)>>16);
 					statusBar1.Text = "(Komunikat) Myszka: " + x + "," + y;
 					break;
 			}

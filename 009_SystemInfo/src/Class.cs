@@ -30,11 +30,12 @@ namespace SystemInfo
 			// The day scale is 86,400,000 ms, which still fits in an int.
 			int dayScale = 24 * hourScale;
 
-			int ticks = Environment.TickCount;
+			// Read unsigned, so the count stays positive after 24.9 days (it wraps after 49.7 days).
+			long ticks = (uint)Environment.TickCount;
 			// Each division takes whole units, and the remainder carries down to the next smaller
 			// unit. For example, 90061000 ms gives 1 day, 1 h, 1 min and 1 s.
-			int d = ticks / dayScale;
-			int restTime = ticks % dayScale;
+			int d = (int)(ticks / dayScale);
+			int restTime = (int)(ticks % dayScale);
 			int h = restTime / hourScale;
 			restTime %= hourScale;
 			int m = restTime / minuteScale;
