@@ -34,22 +34,22 @@ namespace SklepSQLAspNet
 
         public static DataSet ReadFromSQLServer(string databasename, string table)
         {
-            string str;
-            str = "Data Source=.; Initial Catalog=" +
+            string connectionString;
+            connectionString = "Data Source=.; Initial Catalog=" +
                    databasename + "; Uid=sklep; Pwd=YOUR_PASSWORD";
 
             // Create SqlConnection    
-            SqlConnection cnn = new SqlConnection(str);
+            SqlConnection cnn = new SqlConnection(connectionString);
 
             // Create SqlDataAdapter     
-            SqlDataAdapter cmd = new SqlDataAdapter("SELECT * FROM [" + table.Replace("]", "]]") + "]", cnn);
+            SqlDataAdapter adapter = new SqlDataAdapter("SELECT * FROM [" + table.Replace("]", "]]") + "]", cnn);
             DataSet dataSet1 = new DataSet();
 
             // Execute command   
             cnn.Open();
             try
             {
-                cmd.Fill(dataSet1, table);
+                adapter.Fill(dataSet1, table);
             }
             finally
             {

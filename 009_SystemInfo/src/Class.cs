@@ -44,10 +44,10 @@ namespace SystemInfo
 			
 			systemInfo += "\nCzas trwania bieżącej sesji: " + d + " dni, " + h + " h, " + m + " min, " + s + " s (" + ticks + " ms)";
 
-			string[] drivers = System.Environment.GetLogicalDrives();
+			string[] drives = System.Environment.GetLogicalDrives();
 			systemInfo += "\nDyski: ";
 			// Every drive is followed by a space, so the line ends with a trailing space.
-			foreach(string driver in drivers) systemInfo += driver + " ";
+			foreach(string drive in drives) systemInfo += drive + " ";
 
 			string userInfo = "Informacje o bieżącym użytkowniku";
 			
@@ -55,8 +55,8 @@ namespace SystemInfo
 			string variables = ""; 
 			// The returned dictionary guarantees no order, so the variables may be listed
 			// differently on each run.
-			IDictionary list = Environment.GetEnvironmentVariables();
-			foreach(DictionaryEntry entry in list)
+			IDictionary environmentVariables = Environment.GetEnvironmentVariables();
+			foreach(DictionaryEntry entry in environmentVariables)
 				variables += "\t" + entry.Key + " = " + entry.Value + "\n";
 			userInfo += "\nZmienne środowiskowe:\n" + variables;
 			userInfo += "\nKatalogi specjalne użytkownika:";
