@@ -32,7 +32,7 @@ namespace DywanGraficzny
             this.ClientSize = new System.Drawing.Size(292, 268);
             this.Name = "WinForm";
             this.Text = "WinForm";
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.WinForm_Paint); ;
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.WinForm_Paint);
         }
 
         #endregion

@@ -61,7 +61,7 @@ namespace ReversiAspNet
 			// never signed in or already signed out.
 			ArrayList lista = (ArrayList) Application["listaOsobZalogowanych"];
 			Application.Lock();
-			lista.Remove( (string) Session["identyfikator"] );
+			lista.Remove( Session["identyfikator"] );
 			Application.UnLock();
 		}
 

@@ -77,7 +77,7 @@ namespace ReversiAspNet
 			else
 				{
 					// Frees the nickname this session signed in with before, if any.
-					listaOsobZalogowanych.Remove( (string) Session["identyfikator"] );
+					listaOsobZalogowanych.Remove( Session["identyfikator"] );
 					Session["identyfikator"] = textBox1.Text;
 					listaOsobZalogowanych.Add( textBox1.Text );
 
@@ -107,7 +107,7 @@ namespace ReversiAspNet
 			// Signing out twice is ignored.
 			if ( Session["identyfikator"] != null )
 			{
-				listaOsobZalogowanych.Remove( (string) Session["identyfikator"] );
+				listaOsobZalogowanych.Remove( Session["identyfikator"] );
 				Session.Remove("identyfikator");
 
 				textBox1.Enabled = true;

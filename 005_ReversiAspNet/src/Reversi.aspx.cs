@@ -256,7 +256,7 @@ namespace ReversiAspNet
 		{
 			ArrayList lista = (ArrayList) Application["listaOsobZalogowanych"];
 			Application.Lock();
-			lista.Remove( (string) Session["identyfikator"] );
+			lista.Remove( Session["identyfikator"] );
 			Application.UnLock();
 			Session.Remove("identyfikator");
 

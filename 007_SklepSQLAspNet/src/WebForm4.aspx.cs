@@ -115,10 +115,9 @@ namespace SklepSQLAspNet
                 int nowyNumerZamowienia = numerMax + 1;
                 
                 
-                int numer_zam = nowyNumerZamowienia;
                 //Odczyt danych z wypelnionej stronki
                 string nab_id = daneNabywcy["Identyfikator"].ToString();
-                string produkt_id = dropDownList1.SelectedValue.ToString();
+                string produkt_id = dropDownList1.SelectedValue;
                 string ilosc = textBox1.Text;
                 string rabat= "0";
                 DateTime data = DateTime.Now.Date;
@@ -130,7 +129,7 @@ namespace SklepSQLAspNet
                 // Zapytanie do bazy
                 string query = "INSERT INTO Zamowienia(Identyfikator, NabywcaID, ProduktID, Ilosc, Rabat, Data, Stan) " + values;
                 SqlCommand cmd = new SqlCommand(query);
-                cmd.Parameters.AddWithValue("@Identyfikator", numer_zam);
+                cmd.Parameters.AddWithValue("@Identyfikator", nowyNumerZamowienia);
                 cmd.Parameters.AddWithValue("@NabywcaID", nab_id);
                 cmd.Parameters.AddWithValue("@ProduktID", produkt_id);
                 cmd.Parameters.AddWithValue("@Ilosc", ilosc);
