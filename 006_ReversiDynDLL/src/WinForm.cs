@@ -121,7 +121,7 @@ namespace ReversiDynDLL
 				ParameterInfo [] parameters = metodaAI.GetParameters();
 				// Any declared parameter at all rejects the method, since it is later invoked with
 				// no arguments.
-				if(parameters.Length > 0)
+				if(parameters.Length > liczbaArgumentowMetodyPNR)
 					throw new Exception("Metody ProponujNajlepszyRuch pobiera argumenty inne niż oczekiwane");
 
 				parameters = metodaAI.GetParameters();
@@ -134,7 +134,7 @@ namespace ReversiDynDLL
 				komunikaty += tekst3 + "\n\n";
 
 				// Check number of the method's parameters.
-				if(parameters.Length > 0)
+				if(parameters.Length > liczbaArgumentowMetodyPNR)
 					throw new Exception("Metody ProponujNajlepszyRuch pobiera argumenty inne niż oczekiwane");
 			}
 			catch(Exception e)
