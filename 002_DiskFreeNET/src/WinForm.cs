@@ -15,7 +15,7 @@ namespace DiskFree_.NET
 		public WinForm()
 		{
 			InitializeComponent();
-			PrzygotujInterfejs(); // wstêpnie interfejs jest tworzony w konstruktorze - jest to zgodne z praktykami programowania Windows Forms
+			PrzygotujInterfejs(); // wstępnie interfejs jest tworzony w konstruktorze - jest to zgodne z praktykami programowania Windows Forms
 
 		}
 
@@ -47,7 +47,7 @@ namespace DiskFree_.NET
 		{
 			// The width is set before the rows are built because each bar's width is taken from
 			// the client width.
-			this.Width = 640;  // this.Height bêdzie wyliczona na podstawie iloœci wczytanych paneli
+			this.Width = 640;  // this.Height będzie wyliczona na podstawie ilości wczytanych paneli
 
 			string[] driveNames = System.IO.Directory.GetLogicalDrives();
 			ArrayList notEmptyDrives = new ArrayList();
@@ -56,7 +56,7 @@ namespace DiskFree_.NET
 			// system get no row.
 			foreach(string driveName in driveNames)
 			{
-				// sprawdzenie czy napêd jest sformatowany lub pusty (czyli nie istnieje<->istnieje)
+				// sprawdzenie czy napęd jest sformatowany lub pusty (czyli nie istnieje<->istnieje)
 				if(System.IO.Directory.Exists(driveName))
 					notEmptyDrives.Add(driveName[0]);
 			}
@@ -71,7 +71,7 @@ namespace DiskFree_.NET
 				// row 2 has the label at y=110 and the bar at y=130.
 				panel.Location	= new Point(10, 30+50*i);
 				// Subtracting twice X keeps a 10 px margin on both sides.
-				panel.Size		= new Size (this.ClientRectangle.Width-2*panel.Location.X, 20);	// wysokoœæ (size.height) ustalona na sztywno
+				panel.Size		= new Size (this.ClientRectangle.Width-2*panel.Location.X, 20);	// wysokość (size.height) ustalona na sztywno
 				panel.DriveLetter = driveLetter;
 				panel.Parent	= this;
 
@@ -92,7 +92,7 @@ namespace DiskFree_.NET
 				label2.Location	= new Point(panel.Location.X+panel.Size.Width-label2.Size.Width, 10+50*i);
 			}
 
-			// teraz rozci¹gniêcie wysokoœci g³ównego okna (this.Height) w zale¿noœci od zawartoœci:
+			// teraz rozciągnięcie wysokości głównego okna (this.Height) w zależności od zawartości:
 			this.Height = 30 + 50*notEmptyDrives.Count + 15;
 		}
 	}

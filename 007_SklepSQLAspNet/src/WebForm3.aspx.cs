@@ -57,7 +57,7 @@ namespace SklepSQLAspNet
                    "' AND Haslo = '" + textBox2.Text.Replace("'", "''") + "'";
 
             // W kontrolce DataGrid wyświetlane będą dane z widoku
-            // dataViewNabywcy, dostono&y do ustalonego kryterium              
+            // dataViewNabywcy, dostosowane do ustalonego kryterium              
             // (filtr nie rozróżnia wielkości liter, więc hasło porównywane jest jeszcze dokładnie)
             if (dataViewNabywcy.Count == 0 ||
                 Convert.ToString(dataViewNabywcy[0]["Haslo"]) != textBox2.Text)

@@ -79,7 +79,7 @@ namespace SklepSQLAspNet
 		}
 		#endregion 
 
-        // Wykonywane po thworzeniu strony
+        // Wykonywane po utworzeniu strony
         private void WebForm4_Init(object sender, System.EventArgs e)
         {
             // Odczyt danych z bazy danych Produkty
@@ -95,7 +95,7 @@ namespace SklepSQLAspNet
 
         private void button1_Click(object sender, System.EventArgs e)
         {
-            // Walidacja wszyith kontrolek na stronie
+            // Walidacja wszystkich kontrolek na stronie
             if (this.IsValid)
             {
                 // Pobiera najwyższy niepowtarzalny numer zamówienia
@@ -111,7 +111,7 @@ namespace SklepSQLAspNet
                     {
                     }
                 }
-                // Musi powstać pomer większy o 1 od największego używanego
+                // Musi powstać numer większy o 1 od największego używanego
                 int nowyNumerZamowienia = numerMax + 1;
                 
                 
